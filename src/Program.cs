@@ -183,12 +183,9 @@ namespace Delay_Automatic_execution
         static uint GetReg(string KeyName)
         {
             //Get Registry Value (DWORD)
-            uint Val = 0;
             // Returns the DWORD exactly as the PAC_Reg library reports it. Callers convert it to
             // int themselves.
-            Val = PAC_Reg.RegGetDWORD(KeyName);
-
-            return Val;
+            return PAC_Reg.RegGetDWORD(KeyName);
         }
 
         //SetReg
